@@ -40,7 +40,7 @@ namespace DoommandoMod
             //finding commandos stuff and creating a new skin for doommando.
             SurvivorDef commandoSurvivorDef = SurvivorCatalog.GetSurvivorDef(SurvivorIndex.Commando);
             GameObject commandoBody = commandoSurvivorDef.bodyPrefab;
-            var rendererInfos = commandoBody.GetComponentsInChildren<Renderer>();
+            var renderers = commandoBody.GetComponentsInChildren<Renderer>();
             var skinController = commandoBody.GetComponentInChildren<ModelSkinController>();
             var rootObject = skinController.gameObject;
 
@@ -66,21 +66,21 @@ namespace DoommandoMod
                         defaultMaterial = Resources.Load<Material>("@MyCharacterMod:Assets/DoommandoMat.mat"),                        
                         defaultShadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.On,
                         ignoreOverlays = false,
-                        renderer = rendererInfos[2]
+                        renderer = renderers[2]
                     },
                     new CharacterModel.RendererInfo
                     {
                         defaultMaterial = Resources.Load<Material>("@MyCharacterMod:Assets/PistolMat.mat"),
                         defaultShadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.On,
                         ignoreOverlays = false,
-                        renderer = rendererInfos[1]
+                        renderer = renderers[1]
                     },
                     new CharacterModel.RendererInfo
                     {
                         defaultMaterial = Resources.Load<Material>("@MyCharacterMod:Assets/PistolMat.mat"),
                         defaultShadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.On,
                         ignoreOverlays = false,
-                        renderer = rendererInfos[0]
+                        renderer = renderers[0]
                     },
                 },
                 MeshReplacements = new SkinDef.MeshReplacement[]
@@ -88,17 +88,17 @@ namespace DoommandoMod
                     new SkinDef.MeshReplacement
                     {
                         mesh = Resources.Load<Mesh>("@MyCharacterMod:Assets/Doommando.mesh"),
-                        renderer = rendererInfos[2]
+                        renderer = renderers[2]
                     },
                     new SkinDef.MeshReplacement
                     {
                         mesh = Resources.Load<Mesh>("@MyCharacterMod:Assets/uacpistol0.mesh"),
-                        renderer = rendererInfos[1]
+                        renderer = renderers[1]
                     },
                     new SkinDef.MeshReplacement
                     {
                         mesh = Resources.Load<Mesh>("@MyCharacterMod:Assets/uacpistol1.mesh"),
-                        renderer = rendererInfos[0]
+                        renderer = renderers[0]
                     },
                 },
                 ProjectileGhostReplacements = new SkinDef.ProjectileGhostReplacement[] { },
