@@ -113,7 +113,7 @@ namespace DoommandoMod
             //get the skins of every body by index
             var localSkins = Reflection.GetFieldValue<SkinDef[][]>(typeof(BodyCatalog), "skins");
             //finds commandos body index.
-            localSkins[(int)BodyCatalog.FindBodyIndex(commandoBody)] = skinController.skins;
+            localSkins[BodyCatalog.FindBodyIndex(commandoBody)] = skinController.skins;
             //sets skins with new array
             Reflection.SetFieldValue(typeof(BodyCatalog), "skins", localSkins);
 
